@@ -48,8 +48,9 @@ namespace xmllint
             catch (Exception e) // default
             {
                 // Load and write errors both land here; the full exception text, stack trace
-                // included, goes to the console and the process still exits normally.
+                // included, goes to the console and the process exits with -1.
                 Console.WriteLine("Exception : " + e);
+                System.Environment.Exit(-1);
             }
         }
 

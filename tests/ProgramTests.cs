@@ -45,6 +45,15 @@ namespace xmllint
         }
 
         [Fact]
+        public void FailsOnDocumentThatIsNotWellFormed()
+        {
+            String output;
+            Process process = run(new String[] { write("<list><fruit>") }, out output);
+            Assert.StartsWith("Exception : System.Xml.XmlException", output);
+            Assert.Equal(255, process.ExitCode);
+        }
+
+        [Fact]
         public void AsksForFilenameWithoutArgument()
         {
             String output;
